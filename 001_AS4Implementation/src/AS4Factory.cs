@@ -1,3 +1,4 @@
+using AS4.Foundation;
 using PRIRETIA.ACE.CLI.Foundation.A4;
 
 namespace AS4.Implementation

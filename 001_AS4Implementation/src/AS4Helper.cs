@@ -1,3 +1,4 @@
+using AS4.Foundation;
 using PRIRETIA.ACE.CLI.Foundation.A4;
 using System.Runtime.InteropServices;
 
@@ -211,6 +212,16 @@ namespace AS4.Implementation
         public AS4ServiceStatus RestoreFactoryDefault()
         {
             return RestoreFactoryDefaultNative();
+        }
+
+        public AS4ServiceStatus GetCurrentPowerPlan(ref PowerPlanFlag pPowerPlanFlag)
+        {
+            return GetCurrentPowerPlanNative(ref pPowerPlanFlag);
+        }
+
+        public AS4ServiceStatus SetCurrentPowerPlan(PowerPlanFlag powerPlanFlag)
+        {
+            return SetCurrentPowerPlanNative(powerPlanFlag);
         }
 
         public AS4ServiceStatus GetStrength(ref uint uStrength)

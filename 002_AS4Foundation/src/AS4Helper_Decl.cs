@@ -31,6 +31,15 @@ namespace AS4.Foundation {
         POWERPLAN_HIGH_PERFORMANCE,
     }
 
+    /// <summary>
+    /// The time of day a sleep timer is set to; the native side fills or copies it as is.
+    /// </summary>
+    public struct AbsoluteTime
+    {
+        public uint uHour;
+        public uint uMinute;
+    }
+
     public interface IAS4Helper
     {
         AS4ServiceStatus Initialize();
