@@ -94,10 +94,23 @@ namespace AS4.Implementation
         }
 
         /// <summary>
-        /// Plain auto-property: it never calls GetDynamicHAStatus or SetDynamicHAStatus, so its
-        /// value is independent of the service.
+        /// Reads through GetDynamicHAStatus and writes through SetDynamicHAStatus; like AS4Enabled,
+        /// it ignores the returned status, so a failed read comes back as false.
         /// </summary>
-        public bool DynamicHAEnabled { get; set; }
+        public bool DynamicHAEnabled
+        {
+            get
+            {
+                bool b = false;
+                GetDynamicHAStatus(ref b);
+                return b;
+            }
+
+            set
+            {
+                SetDynamicHAStatus(value);
+            }
+        }
 
         public uint AS4Preset
         {

@@ -54,13 +54,12 @@ namespace AS4.Implementation.Tests
         public void DynamicHASwitchesOnAndOff()
         {
             bool b = false;
-            helper.SetDynamicHAStatus(true);
+            ((AS4Helper)helper).DynamicHAEnabled = true;
             helper.GetDynamicHAStatus(ref b);
             Assert.True(b);
 
             helper.SetDynamicHAStatus(false);
-            helper.GetDynamicHAStatus(ref b);
-            Assert.False(b);
+            Assert.False(((AS4Helper)helper).DynamicHAEnabled);
         }
 
         [Fact]
