@@ -1,6 +1,5 @@
 using System;
 using AS4.Foundation;
-using AS4.Implementation;
 using Xunit;
 
 namespace AS4.Implementation.Tests
