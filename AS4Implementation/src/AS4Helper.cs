@@ -1,5 +1,4 @@
 using AS4.Foundation;
-using PRIRETIA.ACE.CLI.Foundation.A4;
 using System.Runtime.InteropServices;
 
 namespace AS4.Implementation
