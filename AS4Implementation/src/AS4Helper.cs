@@ -79,9 +79,9 @@ namespace AS4.Implementation
         {
             get
             {
-                bool b = false;
-                GetAdaptiveSleepStatus(ref b);
-                return b;
+                bool bEnable = false;
+                GetAdaptiveSleepStatus(ref bEnable);
+                return bEnable;
             }
 
             // Any failure status from the setter is discarded, so assigning this property cannot
@@ -100,9 +100,9 @@ namespace AS4.Implementation
         {
             get
             {
-                bool b = false;
-                GetDynamicHAStatus(ref b);
-                return b;
+                bool bEnable = false;
+                GetDynamicHAStatus(ref bEnable);
+                return bEnable;
             }
 
             set
